@@ -1,0 +1,32 @@
+using GameService.Core;
+using GameService.Models;
+using System;
+using System.Collections.Generic;
+using Utils.Logs;
+
+namespace GameService.Business
+{
+    public class CategoryBO
+    {
+
+        public static ApiResponse<List<CategoryListModel>> GetListByGame(int gameid, int type = 1)
+        {
+            try
+            {
+                string url = string.Format("{0}/category/listbytype?gameid={1}&type={2}", Config.GameNewsAPI, gameid, type);
+                var response = Utils.UrlTools.Request(url, "GET", null);
+                var result = Utils.UrlTools.FromJson<ApiResponse<List<CategoryListModel>>>(response);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                Logger.Error(ex);
+                return new ApiResponse<List<CategoryListModel>>();
+            }
+        }
+        public static ApiResponse<CategoryModel> GetInfo(int categoryid)
+        {
+            return BaseBO.GetData<CategoryModel>("/category/detail", new Dictionary<string, string>() { { "categoryid", categoryid.ToString() } });
+        }
+    }
+}

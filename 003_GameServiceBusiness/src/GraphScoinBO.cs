@@ -1,0 +1,76 @@
+using GameService.Core;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using Utils;
+using Utils.Logs;
+
+namespace GameService.Business
+{
+    public class DataInfo<T>
+    {
+        public bool status { get; set; }
+        public int error_code { get; set; }
+        public string message { get; set; }
+        public T data { get; set; }
+    }
+    public class ScoinInfo
+    {
+        public int TotalScoin { get; set; }
+        public int ScoinPayment { get; set; }
+        public int ScoinGame { get; set; }
+    }
+    public class CardNameInfo
+    {
+        public int card_type { get; set; }
+        public string card_name { get; set; }
+    }
+    public class PaymentCardInfo
+    {
+        public int amount { get; set; }
+        public string currency { get; set; }
+        public string time { get; set; }
+        public string transaction_id { get; set; }
+        public string type { get; set; }
+    }
+    public class GraphScoinBO
+    {
+        public static DataInfo<List<CardNameInfo>> GetDataCard(string accesstoken)
+        {
+            string MyUrl = Constants.UrlGetCardtype + "&access_token=" + accesstoken;
+            var response = UrlTools.CallUrl(MyUrl);
+            var result = UrlTools.FromJson<DataInfo<List<CardNameInfo>>>(response);
+            return result;
+        }
+
+
+        public static DataInfo<PaymentCardInfo> DeductScoin(int amount, string accesstoken)
+        {
+            string MyUrl = Constants.UrlDeduct + string.Format("&access_token={0}&amount={1}", accesstoken, amount);
+            var response = UrlTools.CallUrl(MyUrl);
+            var result = UrlTools.FromJson<DataInfo<PaymentCardInfo>>(response);
+            return result;
+        }
+
+        public static DataInfo<PaymentCardInfo> ActiveTelco(int cardtype, string cardcode, string cardserial, string accesstoken)
+        {
+            Dictionary<string, string> dataRefetence = new Dictionary<string, string>();
+            dataRefetence.Add("access_token", accesstoken);
+            dataRefetence.Add("card_type", cardtype.ToString());
+            dataRefetence.Add("card_serial", cardserial);
+            dataRefetence.Add("card_code", cardcode);
+            var response = UrlTools.Request(Constants.UrlUserActiveTelco, "POST", dataRefetence);
+            var result = UrlTools.FromJson<DataInfo<PaymentCardInfo>>(response);
+            return result;
+        }
+
+        public static DataInfo<ScoinInfo> GetBalance(string accesstoken)
+        {
+            Dictionary<string, string> dataRefetence = new Dictionary<string, string>();
+            dataRefetence.Add("access_token", accesstoken);
+
+            var response = UrlTools.Request(Constants.UrlUserGetBalance, "POST", dataRefetence);
+            var result = UrlTools.FromJson<DataInfo<ScoinInfo>>(response);
+            return result;
+        }
+    }
+}
