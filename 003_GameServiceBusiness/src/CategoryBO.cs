@@ -9,19 +9,19 @@ namespace GameService.Business
     public class CategoryBO
     {
 
-        public static ApiResponse<List<CategoryListModel>> GetListByGame(int gameid, int type = 1)
+        public static ApiResponse<List<CategoryModel>> GetListByGame(int gameid, int type = 1)
         {
             try
             {
                 string url = string.Format("{0}/category/listbytype?gameid={1}&type={2}", Config.GameNewsAPI, gameid, type);
                 var response = Utils.UrlTools.Request(url, "GET", null);
-                var result = Utils.UrlTools.FromJson<ApiResponse<List<CategoryListModel>>>(response);
+                var result = Utils.UrlTools.FromJson<ApiResponse<List<CategoryModel>>>(response);
                 return result;
             }
             catch (Exception ex)
             {
                 Logger.Error(ex);
-                return new ApiResponse<List<CategoryListModel>>();
+                return new ApiResponse<List<CategoryModel>>();
             }
         }
         public static ApiResponse<CategoryModel> GetInfo(int categoryid)

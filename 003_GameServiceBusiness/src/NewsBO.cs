@@ -85,9 +85,9 @@ namespace GameService.Business
         /// Goes through BaseBO.GetData, so error handling follows that method, not the try/catch
         /// used above.
         /// </summary>
-        public static ApiResponse<NewsModel> GetDetail(int newsid)
+        public static ApiResponse<NewsListModel> GetDetail(int newsid)
         {
-            var response = BaseBO.GetData<NewsModel>("news/detail", new Dictionary<string, string>
+            var response = BaseBO.GetData<NewsListModel>("news/detail", new Dictionary<string, string>
             {
                 { "id", newsid.ToString()}
             });

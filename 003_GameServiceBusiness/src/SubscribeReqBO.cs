@@ -1,5 +1,3 @@
-using GameService.Models.API;
-
 namespace GameService.Business
 {
     /// <summary>
