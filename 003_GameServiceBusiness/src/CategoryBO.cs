@@ -26,7 +26,7 @@ namespace GameService.Business
         }
         public static ApiResponse<CategoryModel> GetInfo(int categoryid)
         {
-            return BaseBO.GetData<CategoryModel>("/category/detail", new Dictionary<string, string>() { { "categoryid", categoryid.ToString() } });
+            return BaseBO.GetData<CategoryModel>("category/detail", new Dictionary<string, string>() { { "categoryid", categoryid.ToString() } });
         }
     }
 }

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Web;
 using System.Web.Hosting;
+using System.Xml.Linq;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -17,6 +19,11 @@ namespace GameService.Tests
     public class WebHost
     {
         public static readonly WebHost Shared = new WebHost();
+
+        /// <summary>
+        /// stubs/StandIns, on the port that example/Web.config names.
+        /// </summary>
+        public static readonly StandIns.Server StandIns = new StandIns.Server(new Uri(Setting("GameNewsAPI")).Port);
 
         private readonly Remote remote;
 
@@ -43,6 +50,12 @@ namespace GameService.Tests
         public T RunRequest<T>(string query, Func<string[], object> job, params string[] args)
         {
             return JsonConvert.DeserializeObject<T>(remote.Run(query, job, args));
+        }
+
+        public static string Setting(string key)
+        {
+            var webConfig = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Web.config"));
+            return webConfig.Descendants("add").Single(e => (string)e.Attribute("key") == key).Attribute("value").Value;
         }
 
         public class Remote : MarshalByRefObject
