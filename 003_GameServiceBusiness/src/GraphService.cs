@@ -163,7 +163,7 @@ namespace GameService.Business
         {
             try
             {
-                var transdate = DateTime.Now.ToString("yyyyMMddhhmmss");
+                var transdate = DateTime.Now.ToString("yyyyMMddHHmmss");
                 var url = string.Format(ConfigurationManager.AppSettings["get_buyitem_url"], token);
                 var formBody = new Dictionary<string, string>
                 {

@@ -15,7 +15,7 @@ namespace GameService.Business
         /// </summary>
         public static void LogUserInfo(UserInEventUpdateProfileInfo model)
         {
-            var requestUrl = "https://s.profile-api.example/spa/users/updateprofile";
+            var requestUrl = System.Configuration.ConfigurationManager.AppSettings["updateprofile_url"];
 
             var response = UrlTools.RequestJson(requestUrl, method: "POST", data : JsonConvert.SerializeObject(model));
         }

@@ -1,6 +1,7 @@
 // Stand-in for the servers that the business layer calls and that can't be had here, one
 // HttpListener on 127.0.0.1 serving the records of data.json: the game's content API
-// (ContentApi.cs). A path it doesn't know answers 404, as a web server does.
+// (ContentApi.cs), sign-in (SignIn.cs), billing (Billing.cs) and the profile API (Profile.cs).
+// A path it doesn't know answers 404, as a web server does.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -25,6 +26,9 @@ namespace StandIns
         {
             data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json")));
             AddContentRoutes();
+            AddSignInRoutes();
+            AddBillingRoutes();
+            AddProfileRoutes();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             new Thread(Listen) { IsBackground = true }.Start();
