@@ -16,12 +16,16 @@ namespace GameService.Business
     public class TeaserBO
     {
         /// <summary>
-        /// Loads the file without creating it first, so this throws if no sign-up has been saved
-        /// yet.
+        /// Creates the file with just the root on first use, as GetInfo and InsertRound do.
         /// </summary>
         public static List<InputMobileModel> GetList()
         {
             string xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
+            if (!File.Exists(xmlPath))
+            {
+                var doc = XmlHelper.CreateXmlDocument("emails");
+                doc.Save(xmlPath);
+            }
             var xmlFile = new XmlDocument();
             xmlFile.Load(xmlPath);
             var nodes = xmlFile.SelectNodes("emails/email");
