@@ -63,6 +63,7 @@ namespace StandIns
                     query.Add(HttpUtility.ParseQueryString(body));
                 Func<NameValueCollection, string, object> route;
                 object reply = null;
+                // One lock guards the stand-ins' state, which a test's own calls also change.
                 lock (routes)
                     if (routes.TryGetValue(request.Url.AbsolutePath.ToLowerInvariant(), out route))
                         reply = route(query, body);
