@@ -129,7 +129,7 @@ namespace GameService.Business
 
                         return new AuthenResult
                         {
-                            IsAuthen = true,
+                            IsAuthen = !string.IsNullOrEmpty(accesstoken),
                             AccessToken = accesstoken,
                             PublicName = loginResult._data.User
                         };
@@ -239,7 +239,7 @@ namespace GameService.Business
         }
         public void DoLogout(string redirect_Url)
         {
-            var url = string.Format(ConfigurationManager.AppSettings["author_url"] + "&action=logout", ConfigurationManager.AppSettings["client_id"], redirect_Url, ConfigurationManager.AppSettings["AgencyId"]);
+            var url = string.Format(ConfigurationManager.AppSettings["author_url"] + "&action=logout", ConfigurationManager.AppSettings["client_id"], HttpUtility.UrlEncode(redirect_Url), ConfigurationManager.AppSettings["AgencyId"]);
             HttpContext.Current.Response.Redirect(url);
         }
         public void DoFastRegister()
@@ -361,9 +361,10 @@ namespace GameService.Business
                     request.ContentType = "application/x-www-form-urlencoded";
                     request.ContentLength = formContent.Length;
                     //发送请求
-                    Stream stream = request.GetRequestStream();
-                    stream.Write(formContent, 0, formContent.Length);
-                    stream.Close();
+                    using (Stream stream = request.GetRequestStream())
+                    {
+                        stream.Write(formContent, 0, formContent.Length);
+                    }
                 }
 
                 //获取响应

@@ -1,6 +1,8 @@
 using GameService.Models;
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using System.Web;
 using Utils.Logs;
 
 namespace GameService.Business
@@ -11,7 +13,7 @@ namespace GameService.Business
         {
             try
             {
-                string url = string.Format("{0}/media/getlistbanner?gameid={1}&location={2}&url={3}", Core.Config.GameNewsAPI, Core.Config.GameId, locationid, showonurl);
+                string url = string.Format("{0}/media/getlistbanner?gameid={1}&location={2}&url={3}", Core.Config.GameNewsAPI, Core.Config.GameId, locationid, HttpUtility.UrlEncode(showonurl));
                 var response = Utils.UrlTools.Request(url, "GET", null);
                 var result = Utils.UrlTools.FromJson<ApiResponse<List<BannerModel>>>(response);
                 return result;
@@ -65,9 +67,9 @@ namespace GameService.Business
                 foreach (VideoModel video in result.Items)
                 {
                     //https://www.youtube.com/watch?v=NVzq6v2lzzc
-                    string[] splitarr = new string[] { "v=", "&" };
-                    string[] splitlink = video.Link.Split(splitarr, 2, StringSplitOptions.RemoveEmptyEntries);
-                    string recordcode = splitlink[1].Split('&')[0].ToString();
+                    //https://youtu.be/NVzq6v2lzzc; a link with neither form stays as it is
+                    Match match = Regex.Match(video.Link, "(?:[?&]v=|youtu\\.be/)([^?&#]+)");
+                    string recordcode = match.Success ? match.Groups[1].Value : video.Link;
                     video.Link = recordcode;
 
                 }

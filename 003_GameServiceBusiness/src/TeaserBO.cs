@@ -15,58 +15,67 @@ namespace GameService.Business
     /// </summary>
     public class TeaserBO
     {
+        // One request at a time reads or writes the file, so that no sign-up is lost to another's save.
+        private static readonly object FileLock = new object();
+
         /// <summary>
         /// Creates the file with just the root on first use, as GetInfo and InsertRound do.
         /// </summary>
         public static List<InputMobileModel> GetList()
         {
-            string xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
-            if (!File.Exists(xmlPath))
+            lock (FileLock)
             {
-                var doc = XmlHelper.CreateXmlDocument("emails");
-                doc.Save(xmlPath);
-            }
-            var xmlFile = new XmlDocument();
-            xmlFile.Load(xmlPath);
-            var nodes = xmlFile.SelectNodes("emails/email");
-            // Returns an empty list rather than null when there are no entries.
-            if (nodes != null && nodes.Count > 0)
-            {
-                var list = nodes.Cast<XmlNode>().Select(snode => new InputMobileModel()
+                string xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
+                if (!File.Exists(xmlPath))
                 {
-                    em = XmlHelper.GetAttributeValue(snode, "em"),
-                    date = XmlHelper.GetAttributeValue(snode, "date")
-                }).ToList();
-                return list;
+                    var doc = XmlHelper.CreateXmlDocument("emails");
+                    doc.Save(xmlPath);
+                }
+                var xmlFile = new XmlDocument();
+                xmlFile.Load(xmlPath);
+                var nodes = xmlFile.SelectNodes("emails/email");
+                // Returns an empty list rather than null when there are no entries.
+                if (nodes != null && nodes.Count > 0)
+                {
+                    var list = nodes.Cast<XmlNode>().Select(snode => new InputMobileModel()
+                    {
+                        em = XmlHelper.GetAttributeValue(snode, "em"),
+                        date = XmlHelper.GetAttributeValue(snode, "date")
+                    }).ToList();
+                    return list;
+                }
+                return new List<InputMobileModel>();
             }
-            return new List<InputMobileModel>();
         }
 
         public static InputMobileModel GetInfo(string email)
         {
-            var xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
-            // Creates the file with just the root so the lookup below can load it on first use.
-            if (!File.Exists(xmlPath))
+            lock (FileLock)
             {
-                var doc = XmlHelper.CreateXmlDocument("emails");
-                doc.Save(xmlPath);
-            }
-            // The email is quoted through ToXPathLiteral so quotes in it cannot change the query.
-            string querySelect = "emails/email[@em=" + ToXPathLiteral(email) + "]";
-            var xmlFile = new XmlDocument();
-            xmlFile.Load(xmlPath);
-            var node = xmlFile.SelectSingleNode(querySelect);
-            if (node != null)
-            {
-                var info = new InputMobileModel()
+                var xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
+                // Creates the file with just the root so the lookup below can load it on first use.
+                if (!File.Exists(xmlPath))
                 {
-                    em = XmlHelper.GetAttributeValue(node, "em"),
-                    date = XmlHelper.GetAttributeValue(node, "date")
-                };
-                return info;
+                    var doc = XmlHelper.CreateXmlDocument("emails");
+                    doc.Save(xmlPath);
+                }
+                // The email is quoted through ToXPathLiteral so quotes in it cannot change the query.
+                string querySelect = "emails/email[@em=" + ToXPathLiteral(email) + "]";
+                var xmlFile = new XmlDocument();
+                xmlFile.Load(xmlPath);
+                var node = xmlFile.SelectSingleNode(querySelect);
+                if (node != null)
+                {
+                    var info = new InputMobileModel()
+                    {
+                        em = XmlHelper.GetAttributeValue(node, "em"),
+                        date = XmlHelper.GetAttributeValue(node, "date")
+                    };
+                    return info;
+                }
+                // Null means the email has not signed up.
+                return null;
             }
-            // Null means the email has not signed up.
-            return null;
         }
 
         /// <summary>
@@ -74,33 +83,36 @@ namespace GameService.Business
         /// </summary>
         public static int InsertRound(InputMobileModel info)
         {
-            try
+            lock (FileLock)
             {
-                //get xml file to store data
-                var xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
-                if (!File.Exists(xmlPath))
+                try
                 {
-                    var doc = XmlHelper.CreateXmlDocument("emails");
-                    doc.Save(xmlPath);
-                }
-                //update xml file with the new email entry
-                var xmlFile = new XmlDocument();
-                xmlFile.Load(xmlPath);
-                var nodOnXml = xmlFile.SelectSingleNode("emails");
-                var positionNodes = xmlFile.CreateElement("email");
-                XmlHelper.CreateAttribute(positionNodes, "em", info.em);
-                XmlHelper.CreateAttribute(positionNodes, "date", info.date);
-                // Without the emails root the new entry is dropped, yet the file is still saved
-                // and 1 returned.
-                if (nodOnXml != null) nodOnXml.AppendChild(positionNodes);
-                xmlFile.Save(xmlPath);
+                    //get xml file to store data
+                    var xmlPath = HttpContext.Current.Server.MapPath("~/App_Data/data.xml");
+                    if (!File.Exists(xmlPath))
+                    {
+                        var doc = XmlHelper.CreateXmlDocument("emails");
+                        doc.Save(xmlPath);
+                    }
+                    //update xml file with the new email entry
+                    var xmlFile = new XmlDocument();
+                    xmlFile.Load(xmlPath);
+                    var nodOnXml = xmlFile.SelectSingleNode("emails");
+                    var positionNodes = xmlFile.CreateElement("email");
+                    XmlHelper.CreateAttribute(positionNodes, "em", info.em);
+                    XmlHelper.CreateAttribute(positionNodes, "date", info.date);
+                    // Without the emails root the new entry is dropped, yet the file is still saved
+                    // and 1 returned.
+                    if (nodOnXml != null) nodOnXml.AppendChild(positionNodes);
+                    xmlFile.Save(xmlPath);
                 
-                return 1;
-            }
-            catch (Exception ex)
-            {
-                Utils.Logs.Logger.Error(ex);
-                return 0;
+                    return 1;
+                }
+                catch (Exception ex)
+                {
+                    Utils.Logs.Logger.Error(ex);
+                    return 0;
+                }
             }
         }
 

@@ -89,7 +89,7 @@ namespace GameService.Tests
             var videos = Host.Run<ApiResponse<List<VideoModel>>>(a => MediaBO.GetListVideo(4, 1, 10));
             Assert.Equal("https://www.youtube.com/watch?v=NVzq6v2lzzc&t=5", videos.Items[0].Link);
             var videoIds = Host.Run<ApiResponse<List<VideoModel>>>(a => MediaBO.GetListVideoV2(4, 1, 10));
-            Assert.Equal(new[] { "NVzq6v2lzzc", "abcDEF12345" }, videoIds.Items.Select(v => v.Link));
+            Assert.Equal(new[] { "NVzq6v2lzzc", "abcDEF12345", "sharedID123", "featuredID1" }, videoIds.Items.Select(v => v.Link));
         }
     }
 }

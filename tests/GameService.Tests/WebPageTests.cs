@@ -42,7 +42,7 @@ namespace GameService.Tests
                 return new[] { HttpContext.Current.Response.StatusCode.ToString(), HttpContext.Current.Response.RedirectLocation };
             });
             Assert.Equal("302", logout[0]);
-            Assert.Equal("http://127.0.0.1:5080/oauth/authorize?client_id=gameclient&redirect_uri=http://127.0.0.1/&agencyid=3&action=logout", logout[1]);
+            Assert.Equal("http://127.0.0.1:5080/oauth/authorize?client_id=gameclient&redirect_uri=http%3a%2f%2f127.0.0.1%2f&agencyid=3&action=logout", logout[1]);
         }
 
         [Fact]
@@ -81,6 +81,10 @@ namespace GameService.Tests
             Assert.Equal("2026-12-01", site.Run<InputMobileModel>(a => TeaserBO.GetInfo("first@example.com")).date);
             Assert.Equal("2026-12-02", site.Run<InputMobileModel>(a => TeaserBO.GetInfo(a[0]), quoted).date);
             Assert.Null(site.Run<InputMobileModel>(a => TeaserBO.GetInfo("nobody@example.com")));
+
+            var signUps = Enumerable.Range(0, 20).AsParallel().Select(i => site.Run<int>(a => TeaserBO.InsertRound(new InputMobileModel { em = a[0], date = "2026-12-03" }), i + "@example.com")).ToList();
+            Assert.Equal(Enumerable.Repeat(1, 20), signUps);
+            Assert.Equal(22, site.Run<List<InputMobileModel>>(a => TeaserBO.GetList()).Count);
         }
     }
 }
