@@ -20,7 +20,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J10_SignIn()
+        public void SignInAndCodeExchange()
         {
             var token = SignIn("player1", "secret1");
             Assert.True(Host.Run<DataInfo<ScoinInfo>>(a => GraphScoinBO.GetBalance(a[0]), token).status);
@@ -36,7 +36,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J9_Scoin()
+        public void Scoin()
         {
             var token = SignIn("player1", "secret1");
             Assert.Equal(new[] { "Telco A", "Telco B" }, Host.Run<DataInfo<List<CardNameInfo>>>(a => GraphScoinBO.GetDataCard(a[0]), token).data.Select(c => c.card_name));
@@ -53,7 +53,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J12_GameBalance()
+        public void GameBalance()
         {
             var token = SignIn("player2", "secret2");
             WebHost.StandIns.SetBalance("player2", 50);
@@ -68,7 +68,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J15_ProfileLog()
+        public void ProfileLog()
         {
             Host.Run<object>(a =>
             {

@@ -6,7 +6,7 @@ namespace GameService.Tests
     public class ConfigTests
     {
         [Fact]
-        public void J1_SettingsComeFromWebConfig()
+        public void SettingsComeFromWebConfig()
         {
             var values = WebHost.Shared.Run<string[]>(a => new[] { Config.AvatarUrl(12345678), Constants.UrlUserGetBalance, Config.GameId.ToString(), Config.EnableDataCaching.ToString() });
             Assert.StartsWith("https://media.gamecdn.example/avatar/account/12/12345/12345678/12345678.png.100.100.cache?r=", values[0]);

@@ -16,7 +16,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J2_Categories()
+        public void Categories()
         {
             var list = Host.Run<ApiResponse<List<CategoryModel>>>(a => CategoryBO.GetListByGame(1, 2));
             Assert.Equal(new[] { 3, 4 }, list.Items.Select(c => c.CategoryId));
@@ -25,7 +25,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J3_Courses()
+        public void Courses()
         {
             var page = Host.Run<ApiResponse<List<CourseListModel>>>(a => CourseBO.GetList(2, 2));
             Assert.Equal(new[] { 3, 1 }, page.Items.Select(c => c.Id));
@@ -37,14 +37,14 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J4_GameSettingsOfTheConfiguredGameOnly()
+        public void GameSettingsOfTheConfiguredGameOnly()
         {
             var configs = Host.Run<ApiResponse<List<GameConfigModel>>>(a => GameBO.GetListConfig());
             Assert.Equal(new[] { "download:http://127.0.0.1/download", "hotline:0900000000" }, configs.Items.Select(c => c.Name + ":" + c.ContentData));
         }
 
         [Fact]
-        public void J5_NewsLists()
+        public void NewsLists()
         {
             var plain = Host.Run<ApiResponse<List<NewsListModel>>>(a => NewsBO.GetListByCategoryId(1, 1, 3));
             Assert.Equal(new[] { 14, 13, 12 }, NewsIds(plain));
@@ -64,7 +64,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J6_NewsDetail()
+        public void NewsDetail()
         {
             var detail = Host.Run<ApiResponse<NewsListModel>>(a => NewsBO.GetDetail(12));
             Assert.Equal("New map", detail.Items.Title);
@@ -75,7 +75,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J7_Media()
+        public void Media()
         {
             var banners = Host.Run<ApiResponse<List<BannerModel>>>(a => MediaBO.GetList(1, "/news"));
             Assert.Equal(new[] { 1, 2 }, banners.Items.Select(b => b.BannerId));

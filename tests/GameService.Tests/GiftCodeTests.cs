@@ -29,7 +29,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J8_GiftCodes()
+        public void GiftCodes()
         {
             PutCodes("ConnectString", "SITE-1", "SITE-2");
             PutCodes("ConnectStringToEvent", "EVENT-1");

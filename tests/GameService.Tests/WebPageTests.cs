@@ -21,7 +21,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J11_SignInPageUrls()
+        public void SignInPageUrls()
         {
             Func<string[], object> loginUrl = a =>
             {
@@ -46,7 +46,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J13_TopUp()
+        public void TopUp()
         {
             var fields = "player1|555|1|app|20000|tx1|2".Split('|');
             var names = new[] { "accountid", "billingtransid", "responsecode", "serviceappid", "totalpayment", "transid", "typetopup" };
@@ -68,7 +68,7 @@ namespace GameService.Tests
         }
 
         [Fact]
-        public void J14_TeaserSignUps()
+        public void TeaserSignUps()
         {
             var site = new WebHost();
             Assert.Empty(site.Run<List<InputMobileModel>>(a => TeaserBO.GetList()));
