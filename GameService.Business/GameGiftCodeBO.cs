@@ -20,9 +20,9 @@ namespace GameService.Business
                             };
                 return DataHelper.ExecuteScalar(Config.ConnectString, storename, param).ToString();
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                Logger.Error(exx);
+                Logger.Error(ex);
                 return string.Empty;
             }
         }
@@ -37,9 +37,9 @@ namespace GameService.Business
                             };
                 return DataHelper.ExecuteScalar(Config.ConnectStringToEvent, storename, param).ToString();
             }
-            catch (Exception exx)
+            catch (Exception ex)
             {
-                Logger.Error(exx);
+                Logger.Error(ex);
                 return string.Empty;
             }
         }

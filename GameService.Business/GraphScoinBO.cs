@@ -36,8 +36,8 @@ namespace GameService.Business
     {
         public static DataInfo<List<CardNameInfo>> GetDataCard(string accesstoken)
         {
-            string MyUrl = Constants.UrlGetCardtype + "&access_token=" + accesstoken;
-            var response = UrlTools.CallUrl(MyUrl);
+            string url = Constants.UrlGetCardtype + "&access_token=" + accesstoken;
+            var response = UrlTools.CallUrl(url);
             var result = UrlTools.FromJson<DataInfo<List<CardNameInfo>>>(response);
             return result;
         }
@@ -45,30 +45,30 @@ namespace GameService.Business
 
         public static DataInfo<PaymentCardInfo> DeductScoin(int amount, string accesstoken)
         {
-            string MyUrl = Constants.UrlDeduct + string.Format("&access_token={0}&amount={1}", accesstoken, amount);
-            var response = UrlTools.CallUrl(MyUrl);
+            string url = Constants.UrlDeduct + string.Format("&access_token={0}&amount={1}", accesstoken, amount);
+            var response = UrlTools.CallUrl(url);
             var result = UrlTools.FromJson<DataInfo<PaymentCardInfo>>(response);
             return result;
         }
 
         public static DataInfo<PaymentCardInfo> ActiveTelco(int cardtype, string cardcode, string cardserial, string accesstoken)
         {
-            Dictionary<string, string> dataRefetence = new Dictionary<string, string>();
-            dataRefetence.Add("access_token", accesstoken);
-            dataRefetence.Add("card_type", cardtype.ToString());
-            dataRefetence.Add("card_serial", cardserial);
-            dataRefetence.Add("card_code", cardcode);
-            var response = UrlTools.Request(Constants.UrlUserActiveTelco, "POST", dataRefetence);
+            Dictionary<string, string> formBody = new Dictionary<string, string>();
+            formBody.Add("access_token", accesstoken);
+            formBody.Add("card_type", cardtype.ToString());
+            formBody.Add("card_serial", cardserial);
+            formBody.Add("card_code", cardcode);
+            var response = UrlTools.Request(Constants.UrlUserActiveTelco, "POST", formBody);
             var result = UrlTools.FromJson<DataInfo<PaymentCardInfo>>(response);
             return result;
         }
 
         public static DataInfo<ScoinInfo> GetBalance(string accesstoken)
         {
-            Dictionary<string, string> dataRefetence = new Dictionary<string, string>();
-            dataRefetence.Add("access_token", accesstoken);
+            Dictionary<string, string> formBody = new Dictionary<string, string>();
+            formBody.Add("access_token", accesstoken);
 
-            var response = UrlTools.Request(Constants.UrlUserGetBalance, "POST", dataRefetence);
+            var response = UrlTools.Request(Constants.UrlUserGetBalance, "POST", formBody);
             var result = UrlTools.FromJson<DataInfo<ScoinInfo>>(response);
             return result;
         }

@@ -250,11 +250,11 @@ namespace GameService.Business
 
         public string RegisterUrl(string url = "")
         {
-            string Agencyd = CookieHelper.GetCookie("agencyid");
+            string agencyCookie = CookieHelper.GetCookie("agencyid");
             int AgencyId = 0;
-            if (!string.IsNullOrEmpty(Agencyd))
+            if (!string.IsNullOrEmpty(agencyCookie))
             {
-                AgencyId = ConvertUtility.ToInt32(Agencyd);
+                AgencyId = ConvertUtility.ToInt32(agencyCookie);
             }
             if (AgencyId == 0)
             {
@@ -271,11 +271,11 @@ namespace GameService.Business
         public string LoginUrl(string url)
         {
 
-            string Agencyd = CookieHelper.GetCookie("agencyid");
+            string agencyCookie = CookieHelper.GetCookie("agencyid");
             int AgencyId = 0;
-            if (!string.IsNullOrEmpty(Agencyd))
+            if (!string.IsNullOrEmpty(agencyCookie))
             {
-                AgencyId = ConvertUtility.ToInt32(Agencyd);
+                AgencyId = ConvertUtility.ToInt32(agencyCookie);
             }
             if (AgencyId == 0)
             {

@@ -97,13 +97,13 @@ namespace GameService.Business
                     //update xml file with the new email entry
                     var xmlFile = new XmlDocument();
                     xmlFile.Load(xmlPath);
-                    var nodOnXml = xmlFile.SelectSingleNode("emails");
-                    var positionNodes = xmlFile.CreateElement("email");
-                    XmlHelper.CreateAttribute(positionNodes, "em", info.em);
-                    XmlHelper.CreateAttribute(positionNodes, "date", info.date);
+                    var emailsNode = xmlFile.SelectSingleNode("emails");
+                    var emailNode = xmlFile.CreateElement("email");
+                    XmlHelper.CreateAttribute(emailNode, "em", info.em);
+                    XmlHelper.CreateAttribute(emailNode, "date", info.date);
                     // Without the emails root the new entry is dropped, yet the file is still saved
                     // and 1 returned.
-                    if (nodOnXml != null) nodOnXml.AppendChild(positionNodes);
+                    if (emailsNode != null) emailsNode.AppendChild(emailNode);
                     xmlFile.Save(xmlPath);
                 
                     return 1;
