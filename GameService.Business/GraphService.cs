@@ -386,7 +386,7 @@ namespace GameService.Business
 
             var transId = Guid.NewGuid().ToString().Replace("-", "");
             var transdate = DateTime.Now.ToString("yyyyMMddHHmmss");
-            var secureHash = Warface.Utils.Encrypt.MD5(ConfigurationManager.AppSettings["secure_secret"] + uid + accIP + "0" + returnUrl + ConfigurationManager.AppSettings["client_id"] + ConfigurationManager.AppSettings["client_secret"] + transdate + transId.ToString()).ToUpper();
+            var secureHash = Warface.Utils.Encrypt.MD5(ConfigurationManager.AppSettings["secure_secret"] + uid + accIP + "0" + returnUrl + ConfigurationManager.AppSettings["client_id"] + ConfigurationManager.AppSettings["client_secret"] + transdate + transId).ToUpper();
             return string.Format(ConfigurationManager.AppSettings["topup_url"], transId, accIP, ConfigurationManager.AppSettings["client_id"], ConfigurationManager.AppSettings["client_secret"], transdate, "", 0, uid, HttpUtility.UrlEncode(returnUrl), secureHash);
         }
 

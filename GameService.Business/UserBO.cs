@@ -17,7 +17,7 @@ namespace GameService.Business
         {
             var requestUrl = System.Configuration.ConfigurationManager.AppSettings["updateprofile_url"];
 
-            var response = UrlTools.RequestJson(requestUrl, method: "POST", data : JsonConvert.SerializeObject(model));
+            UrlTools.RequestJson(requestUrl, method: "POST", data : JsonConvert.SerializeObject(model));
         }
 
   

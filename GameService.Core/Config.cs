@@ -16,13 +16,12 @@ namespace GameService.Core
         /// </summary>
         public static string AvatarUrl(long id)
         {
-            long num = id;
             string str = "https://media.gamecdn.example/avatar/account/";
             // The id is bucketed by thousands and millions before the full id, so id 12345678
             // gives "12/12345/12345678/". Integer division drops remainders, and ids under 1000
             // land in "0/0/".
-            str += Convert.ToString((num / 1000000L)) + "/" + Convert.ToString((num / 1000L)) + "/" + Convert.ToString(num) + "/";
-            str += Convert.ToString(num) + ".png.100.100.cache";
+            str += Convert.ToString(id / 1000000L) + "/" + Convert.ToString(id / 1000L) + "/" + Convert.ToString(id) + "/";
+            str += Convert.ToString(id) + ".png.100.100.cache";
             // Appending the current tick count makes every call return a different URL, so
             // browsers and caches never serve an older avatar. That also means no two calls yield
             // equal strings.

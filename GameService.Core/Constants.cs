@@ -43,7 +43,7 @@ namespace GameService.Core
             {
                 // GraphApiUrl is prefixed with no separator added, so its configured value must
                 // end with "/" for the path to join correctly. The language is fixed to "vi".
-                return GameService.Core.Config.GraphApiUrl + string.Format("billingapi/server/get_card_type.aspx?api_key={0}&lang={1}", GameService.Core.Config.ClientId, "vi");
+                return Config.GraphApiUrl + string.Format("billingapi/server/get_card_type.aspx?api_key={0}&lang={1}", Config.ClientId, "vi");
             }
         }
         public static string UrlDeduct
@@ -52,7 +52,7 @@ namespace GameService.Core
             {
                 // Shares the base URL, api_key and "vi" language with the other billing endpoints.
                 // Only the path differs.
-                return GameService.Core.Config.GraphApiUrl + string.Format("billingapi/server/from_scoin.aspx?api_key={0}&lang={1}", GameService.Core.Config.ClientId, "vi");
+                return Config.GraphApiUrl + string.Format("billingapi/server/from_scoin.aspx?api_key={0}&lang={1}", Config.ClientId, "vi");
             }
         }
         public static string UrlUserActiveTelco
@@ -61,14 +61,14 @@ namespace GameService.Core
             {
                 // ClientId is passed through string.Format without URL encoding, so it must
                 // contain no characters that are special in a query string.
-                return GameService.Core.Config.GraphApiUrl + string.Format("billingapi/server/from_card2scoin.aspx?api_key={0}&lang={1}", GameService.Core.Config.ClientId, "vi");
+                return Config.GraphApiUrl + string.Format("billingapi/server/from_card2scoin.aspx?api_key={0}&lang={1}", Config.ClientId, "vi");
             }
         }
         public static string UrlUserGetBalance
         {
             get
             {
-                return GameService.Core.Config.GraphApiUrl + string.Format("billingapi/server/get_balance.aspx?api_key={0}&lang={1}", GameService.Core.Config.ClientId, "vi");
+                return Config.GraphApiUrl + string.Format("billingapi/server/get_balance.aspx?api_key={0}&lang={1}", Config.ClientId, "vi");
             }
         }
 

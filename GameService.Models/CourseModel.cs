@@ -1,4 +1,3 @@
-using GameService.Models;
 using System;
 using System.Collections.Generic;
 
