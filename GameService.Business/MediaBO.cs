@@ -69,7 +69,7 @@ namespace GameService.Business
                     //https://www.youtube.com/watch?v=NVzq6v2lzzc
                     //https://youtu.be/NVzq6v2lzzc; a link with neither form stays as it is
                     Match match = Regex.Match(video.Link, "(?:[?&]v=|youtu\\.be/)([^?&#]+)");
-                    video.Link = match.Success ? match.Groups[1].Value : video.Link;
+                    if (match.Success) video.Link = match.Groups[1].Value;
 
                 }
                 return result;
